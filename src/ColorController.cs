@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ColorController : MonoBehaviour {
+
+    /// <summary>
+    /// Empty constructor; Unity creates MonoBehaviours itself.
+    /// </summary>
+    public ColorController()
+    {
+
+    }
+
+    public void StartTransparency()
+    {
+        // Trigger names must match the Animator controller parameters.
+        gameObject.GetComponent<Animator>().SetTrigger("StartTransparency255");
+    }
+
+    public void StopTransparency()
+	{
+		Debug.Log ("Triggered");
+        gameObject.GetComponent<Animator>().SetTrigger("StartTransparency0");
+
+    }
+
+    public void SetDefault()
+    {
+        gameObject.GetComponent<Animator>().SetTrigger("DefaultState");
+    }
+}
