@@ -16,7 +16,7 @@ public class ProjectManager {
     public static Packet_Particle packetParticle;
     public static Indicator indicator;
     public static bottleDraging drag;
-    public static Drag_asf dragAsf;
+    public static bottleDraging dragAsf;
     public static ActiveThisInScene activeInScene;
     public static int characterIndex = 1;
     /// <summary>

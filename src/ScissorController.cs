@@ -46,7 +46,7 @@ public class ScissorController : MonoBehaviour {
 		// starts.
 		Destroy (scizzorAnim.GetComponent<iTween>());
 		ProjectManager.EnableDisableSpriteRenderer (GameObject.Find ("tray"), false);
-		GameObject.Find ("Plate").GetComponent<iTweenMoveHelper> ().enabled = true;
+		GameObject.Find ("Plate").GetComponent<PathPlayer> ().enabled = true;
 		scizzorAnim.GetComponent<BoxCollider2D> ().enabled = true;
 		scizzorAnim.GetComponent<bottleDraging>().enabled = true;
 	}

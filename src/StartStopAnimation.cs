@@ -94,7 +94,7 @@ public class StartStopAnimation : MonoBehaviour {
 
     void StartDepthMask()
     {
-        GameObject.Find("DepthMask").GetComponent<iTweenMoveHelper>().enabled = true;
+        GameObject.Find("DepthMask").GetComponent<PathPlayer>().enabled = true;
     }
     void OnDisable()
     {

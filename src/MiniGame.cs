@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of DProjectManager.miniGame; no script names a member.
+/// </summary>
+public enum MiniGame
+{
+}
