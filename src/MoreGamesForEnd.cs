@@ -56,7 +56,7 @@ public class MoreGamesForEnd : MonoBehaviour {
 	{
 		same = false;
 		// If the slot links to this game's own rating page, slot 7 is shown instead.
-		if(PlayerPrefs.GetString("Game"+itemNumber+"Url") == GetLink.myRatingUrl)
+		if(PlayerPrefs.GetString("Dialog"+itemNumber+"BannerStoreUrl") == GetLink.myRatingUrl)
 		{
 			same = true;
 		}
@@ -75,11 +75,11 @@ public class MoreGamesForEnd : MonoBehaviour {
 	{
 		if(!same)
 		{
-			Application.OpenURL(PlayerPrefs.GetString("Game"+itemNumber+"Url"));
+			Application.OpenURL(PlayerPrefs.GetString("Dialog"+itemNumber+"BannerStoreUrl"));
 		}
 		else
 		{
-			Application.OpenURL(PlayerPrefs.GetString("Game7Url"));
+			Application.OpenURL(PlayerPrefs.GetString("Dialog7BannerStoreUrl"));
 		}
 	}
 

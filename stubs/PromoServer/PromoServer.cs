@@ -16,6 +16,9 @@ public sealed class PromoServer : IDisposable
     static readonly byte[] blankImage = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "blank.png"));
     readonly HttpListener listener = new HttpListener();
 
+    /// <summary>The paths asked for, in order.</summary>
+    public readonly System.Collections.Concurrent.ConcurrentQueue<string> Requests = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
     /// <summary>The settings the plist carries, in order; a caller may change them before a request.</summary>
     public readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
 
@@ -68,6 +71,7 @@ public sealed class PromoServer : IDisposable
                 return;
             }
             string path = context.Request.Url.AbsolutePath;
+            Requests.Enqueue(path);
             byte[] body = path == "/config/Android.plist" ? Encoding.UTF8.GetBytes(Plist())
                 : path.StartsWith("/images/") ? blankImage : null;
             context.Response.StatusCode = body == null ? 404 : 200;
