@@ -19,4 +19,31 @@ public class SoundTests : GameTest
         ProjectManager.StopSound(SoundName.mainmenu);
         Assert.False(Playing(SoundName.mainmenu));
     }
+
+    [Fact]
+    public void SoundManagerKeepsOnlyTheExceptedIdsPlaysDelayedLoopsAndRestartsOnlyWhenIdle()
+    {
+        SoundManager mfx = UnityHost.Build(() => Sounds());
+        mfx.Play(new[] { SoundName.ouch, SoundName.plug, SoundName.spray }, true);
+        mfx.StopExcept(SoundName.plug);
+        Assert.True(Playing(SoundName.plug) && mfx.GetSound(SoundName.plug).loop);
+        Assert.False(Playing(SoundName.ouch) || Playing(SoundName.spray));
+
+        mfx.Play(new[] { SoundName.ouch, SoundName.spray });
+        mfx.StopExcept(new[] { SoundName.spray });
+        Assert.True(Playing(SoundName.spray));
+        Assert.False(Playing(SoundName.ouch) || Playing(SoundName.plug));
+
+        mfx.Play(SoundName.tube, 1f);
+        Assert.False(Playing(SoundName.tube));
+        UnityHost.Run(1);
+        Assert.True(Playing(SoundName.tube));
+
+        mfx.PlayInUpdate(SoundName.tube);
+        Assert.Single(trace, "sound tube plays after 1 s");
+        mfx.StopAll();
+        mfx.PlayInUpdate(SoundName.tube);
+        Assert.True(Playing(SoundName.tube));
+        Assert.False(Playing(SoundName.spray));
+    }
 }

@@ -149,7 +149,7 @@ namespace UnityEngine
 
         public bool loop;
 
-        public bool isPlaying { get { return playing && Time.time >= startAt; } }
+        public bool isPlaying { get { return playing && Time.time >= startAt - 1e-4f; } }
 
         public void Play()
         {
