@@ -49,28 +49,29 @@ public class SceneLoader
     public static void UpdateLocks()
     {
         // Finishing a scene clears the lock key of the next one. Finishing either heart operation
-        // clears the locks of both.
+        // clears the locks of both. A lock key is the LockID name plus "Lock", since the bare scene
+        // name already holds that scene's completion flag.
         switch (Application.loadedLevelName)
         {
             case "CheckUp":
-                PlayerPrefs.SetString(LockID.AnginaPain.ToString(), LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.AnginaPain + "Lock", LockID.None.ToString());
               break;
             case "AnginaPain":
-                PlayerPrefs.SetString(LockID.scene_vein.ToString(), LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.scene_vein + "Lock", LockID.None.ToString());
                break;
             case "scene_vein":
-                PlayerPrefs.SetString(LockID.heart_aorta_asf.ToString(), LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.heart_aorta_asf + "Lock", LockID.None.ToString());
                 break;
             case "heart_aorta_asf":
-                PlayerPrefs.SetString(LockID.HeartRepair.ToString(), LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.HeartRepair + "Lock", LockID.None.ToString());
                 break;
             case "HeartRepair":
-               PlayerPrefs.SetString(LockID.HeartRepair.ToString(), LockID.None.ToString());
-               PlayerPrefs.SetString(LockID.HeartReplace.ToString() , LockID.None.ToString());
+               PlayerPrefs.SetString(LockID.HeartRepair + "Lock", LockID.None.ToString());
+               PlayerPrefs.SetString(LockID.HeartReplace + "Lock", LockID.None.ToString());
                 break;
             case "HeartReplace":
-                PlayerPrefs.SetString(LockID.HeartRepair.ToString(), LockID.None.ToString());
-                PlayerPrefs.SetString(LockID.HeartReplace.ToString(), LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.HeartRepair + "Lock", LockID.None.ToString());
+                PlayerPrefs.SetString(LockID.HeartReplace + "Lock", LockID.None.ToString());
                 break;
         }
     }
