@@ -114,9 +114,8 @@ public class Transparency0_1 : MonoBehaviour {
     {
         if(GameObject.Find("Laser_Dust")!=null)
         {
-            // Called as a dust fades out, while it is still a child until the end of the frame, so
-            // one remaining child means the group is emptied: its sound stops, the next icon
-            // activates and the group object is destroyed.
+            // Exactly one remaining child ends the group: its sound stops, the next icon activates
+            // and the group object is destroyed.
             if (GameObject.Find("Laser_Dust").transform.childCount == 1)
             {
                 ProjectManager.StopSound(SoundName.laser_attack);
@@ -184,5 +183,12 @@ public class Transparency0_1 : MonoBehaviour {
         {
             a = 1;
         }
+    }
+    /// <summary>
+    /// Also polled every frame, so a group can finish without a collision on this object.
+    /// </summary>
+    void Update()
+    {
+        CheckAndActivateNextIxon();
     }
 }

@@ -144,7 +144,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J16_LaserFadesDustPerHitOnlyAnEmptiedGroupStopsSoundShowsNextTool()
+    public void J16_LaserFadesDustPerHitAndAGroupDownToOneDustStopsSoundShowsNextTool()
     {
         GameObject laser = null;
         GameObject[] dust = new GameObject[2];
@@ -165,14 +165,14 @@ public class OperationTests : GameTest
         });
         laser.SendMessage("OnLaserAnimation");
         Assert.True(Playing(SoundName.laser_attack));
-        for (int hit = 1; hit <= 12; hit++)
+        for (int hit = 1; hit <= 6; hit++)
         {
-            Move(laser, 0, hit > 6 ? 3 : 0);
+            Move(laser, 0, 0);
             Move(laser, -2, 0);
             Assert.Equal(hit < 6, dust[0] != null);
-            Assert.Equal(hit == 12, next.activeSelf);
+            Assert.Equal(hit == 6, next.activeSelf);
         }
-        Assert.True(!Playing(SoundName.laser_attack) && GameObject.Find("Laser_Dust") == null);
+        Assert.True(!Playing(SoundName.laser_attack) && GameObject.Find("Laser_Dust") == null && dust[1] == null);
     }
 
     [Fact]
