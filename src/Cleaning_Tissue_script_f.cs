@@ -38,9 +38,9 @@ public class Cleaning_Tissue_script_f : MonoBehaviour
             itemAssistance.GetComponent<SpriteRenderer>().color =
                  new Color(r, g, b, alpha);
         }
-        // Float steps may land just below or above zero, so the check uses <= rather than
-        // equality.
-        if (alpha <= 0)
+        // Float steps may land just below or above zero (five steps of 0.2 leave about 3e-8), so
+        // anything below 0.01 counts as wiped clean.
+        if (alpha <= 0.01f)
         {
             ProjectManager.play_at_pos(Particle_name.Tools_Particle, new Vector2(0.35f, -4.1f));
 			Current_Packet.SetActive (false);
