@@ -51,7 +51,7 @@ public class ProjectManager {
     {
 		if(MFX != null)
         {
-            MFX.Play(nameOfSound, loop);
+            MFX.Play(nameOfSound, delay, loop);
 		}
 	}
 

@@ -18,6 +18,10 @@ public class SoundTests : GameTest
         Assert.True(Playing(SoundName.mainmenu));
         ProjectManager.StopSound(SoundName.mainmenu);
         Assert.False(Playing(SoundName.mainmenu));
+        ProjectManager.PlaySound(SoundName.ouch, true, 1f);
+        Assert.False(Playing(SoundName.ouch));
+        UnityHost.Run(1);
+        Assert.True(Playing(SoundName.ouch) && ProjectManager.MFX.GetSound(SoundName.ouch).loop);
     }
 
     [Fact]
