@@ -117,7 +117,7 @@ namespace UnityEngine
             collider = (Collider2D)other;
         }
 
-        public Collider2D collider { get; }
+        readonly Collider2D collider;
         public GameObject gameObject { get { return collider.gameObject; } }
     }
 
@@ -128,7 +128,7 @@ namespace UnityEngine
             collider = (Collider)other;
         }
 
-        public Collider collider { get; }
+        readonly Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
     }
 
@@ -219,11 +219,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 }

@@ -147,9 +147,8 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone { get { return task.IsCompleted; } }
         public string error { get { Wait(); return failure; } }
-        public byte[] bytes { get { Wait(); return data; } }
+        internal byte[] bytes { get { Wait(); return data; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
         /// <summary>Gives the texture the size of a downloaded PNG; other data leaves it as it is.</summary>
