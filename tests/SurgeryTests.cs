@@ -77,6 +77,10 @@ public class SurgeryTests : GameTest
             At("Cutter_icon", -4, 2, true, Drawn, Solid, Body, typeof(Drag_object));
             Off<BoxCollider2D>("Marker", "Cutter");
             Off<SpriteRenderer>("Cutter");
+            Drag_object rod = Make("Rod", new Vector2(6, -4), null, typeof(PolygonCollider2D), typeof(Drag_object)).GetComponent<Drag_object>();
+            rod.msg = "rod";
+            rod.frame1 = At("rib_frame", Animated);
+            Off<Animator>("rib_frame");
         });
         Drag(-4, 2, true);
         Assert.True(Open("Marker") && Open("Cutter"));
@@ -94,6 +98,9 @@ public class SurgeryTests : GameTest
         Assert.Equal(-3.38f, scene["Cutter"].transform.position.y);
         Assert.True(NextPacket() && !On("Marker_line_Packet"));
         Assert.True(ProjectManager.particles.particles[(int)Particle_name.Tools_Particle].isPlaying);
+        Drag(6, -4, false);
+        Click(new Vector2(6, -4));
+        Assert.True(Get<Animator>("rib_frame").enabled);
     }
 
     [Fact]
@@ -227,12 +234,14 @@ public class SurgeryTests : GameTest
             which.items = All(true, "circle", "heart");
             which.plates = All(false, "circlePlate", "heartPlate");
             All(true, "NextBtn", "BackBtn", "DialogBox");
-            At("target");
+            Sounds();
+            Script<ActivateNextIcon>("target").NextIcon = At("NextIcon");
             NextBackGenericSelection selection = Script<NextBackGenericSelection>("Selection");
             selection.items = All(false, "Item0", "Item1", "Item2");
             selection.hairs = All(true, "Hair0", "Hair1");
             selection.toFindPlacedObject = "Placed";
             selection.sprites = sprites;
+            selection.message = "Activate";
             scene["Item1"].SetActive(true);
         });
         UnityHost.Frame();
@@ -249,6 +258,9 @@ public class SurgeryTests : GameTest
         Assert.True(PlayerPrefs.GetInt("NumberOfUnlockScenes") == 1 && !On("DialogBox"));
         buttons.SendMessage("HairItemClicked", 1);
         Assert.True(On("Hair1") && !On("Hair0"));
+        buttons.SendMessage("HairItemClicked", 0);
+        Assert.True(On("Hair0") && !On("Hair1") && !On("target") && On("NextIcon"));
+        Assert.Single(trace, "sound sparkle plays");
     }
 
     [Fact]
@@ -294,6 +306,9 @@ public class SurgeryTests : GameTest
             path.pathName = Script<PathPlayer>("DepthMask").pathName = "Route";
             path.nodes = new List<Vector3> { new Vector3(2, 0, 0), new Vector3(2, 2, 0) };
             Off<PathPlayer>("DepthMask");
+            PathPlayer back = At("Back", -5, -3, true).AddComponent<PathPlayer>();
+            back.pathName = "Route";
+            back.toTransform = PathPlayer.ToTransform.MoveFrom;
             Script<StartStopAnimation>("Animation");
             Shaky shaky = Script<Shaky>("Shaky");
             shaky.axis = "y";
@@ -307,6 +322,7 @@ public class SurgeryTests : GameTest
         Assert.True(shaken.y != 0 && Math.Abs(shaken.y) <= 0.5f && mover.childCount == 1);
         UnityHost.Run(1.1f);
         Assert.Equal("(2.00, 2.00, 0.00)", scene["DepthMask"].transform.position.ToString());
+        Assert.Equal("(-5.00, -3.00, 0.00)", scene["Back"].transform.position.ToString());
         Assert.Equal("(0.00, 0.00, 0.00)", scene["Shaky"].transform.position.ToString());
         Assert.Equal(3, mover.childCount);
         Transform firstClone = mover.GetChild(0);

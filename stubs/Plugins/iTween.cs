@@ -99,7 +99,8 @@ public class iTween : MonoBehaviour
         if (path != null && path.Length > 0)
         {
             bool toPath = !args.ContainsKey("movetopath") || (bool)args["movetopath"];
-            points = (toPath && !reverse ? new[] { from } : new Vector3[0]).Concat(path).ToArray();
+            // A From tween runs this route backwards: from the path's end home to the start.
+            points = (toPath || reverse ? new[] { from } : new Vector3[0]).Concat(path).ToArray();
         }
         else
         {
