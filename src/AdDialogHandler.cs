@@ -49,9 +49,12 @@ public class AdDialogHandler : MonoBehaviour {
 
 	public	IEnumerator	HideAdDialog(){
 			
+			// The size is put back once the dialog is off, so the next ShowAdDialog shows it whole.
+			Vector3 size = adDialog.transform.localScale;
 			iTween.ScaleTo(adDialog,iTween.Hash("x",0,"y",0,"time",.5,"easetype",iTween.EaseType.linear,"delay",0,"looptype",iTween.LoopType.none));
 			yield return new WaitForSeconds(.5f);
 			adDialog.SetActive(false);
+			adDialog.transform.localScale = size;
 			
 			GameObject.Find("DialogController").GetComponent<DialogHandler>().SendMessage("Enable_Disable_Buttons",true);
 			

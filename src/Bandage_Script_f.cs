@@ -16,13 +16,14 @@ public class Bandage_Script_f : MonoBehaviour
     public GameObject bandage_roll6;
 
     /// <summary>
-    /// Static, so every instance shares one step total and the value persists across scene loads.
-    /// It is reset only when it reaches 7.
+    /// Static, so every instance shares one step total. It is reset when the scene starts and when
+    /// it reaches 7.
     /// </summary>
     static float count = 0;
 
     void Start()
     {
+        count = 0;
     }
     // Update is called once per frame
     void Update()

@@ -59,19 +59,23 @@ public class AdsTests : GameTest
         Assert.DoesNotContain(trace, t => t.StartsWith("Unity Ads"));
 
         GoogleMobileAdsDemoScript admob = GameObject.Find("AdMob").GetComponent<GoogleMobileAdsDemoScript>();
-        admob.RequestBanner();
-        GameObject.Find("AdDialogController").SendMessage("ShowAdDialogHelper");
-        Assert.False(admob.bannerShown);
-        UnityHost.Run(1.1f);
-        Assert.Equal(-500, banner.transform.position.y, 1);
-        Assert.True(dialog.activeSelf);
-        Assert.False(On(play));
-        GameObject.Find("AdDialogController").SendMessage("HideAdDialogHelper");
-        UnityHost.Run(1.6f);
-        Assert.Equal(0, banner.transform.position.y, 1);
-        Assert.False(dialog.activeSelf);
-        Assert.True(On(play));
-        Assert.True(admob.bannerShown);
+        for (int press = 0; press < 2; press++)
+        {
+            admob.RequestBanner();
+            GameObject.Find("AdDialogController").SendMessage("ShowAdDialogHelper");
+            Assert.False(admob.bannerShown);
+            UnityHost.Run(1.1f);
+            Assert.Equal(-500, banner.transform.position.y, 1);
+            Assert.True(dialog.activeSelf);
+            Assert.Equal("(1.00, 1.00, 1.00)", dialog.transform.localScale.ToString());
+            Assert.False(On(play));
+            GameObject.Find("AdDialogController").SendMessage("HideAdDialogHelper");
+            UnityHost.Run(1.6f);
+            Assert.Equal(0, banner.transform.position.y, 1);
+            Assert.False(dialog.activeSelf);
+            Assert.True(On(play));
+            Assert.True(admob.bannerShown);
+        }
     }
 
     [Fact]

@@ -335,11 +335,11 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J22_SevenBandageStepsInOrderThenCelebrationAndSceneSelection()
+    public void J22_SevenBandageStepsInOrderOnEachVisitThenCelebrationAndSceneSelection()
     {
         GameObject bandage = null;
         GameObject[] rolls = new GameObject[7];
-        Scene(() =>
+        Action firstAid = () =>
         {
             bandage = Put("Bandage", -5, 0, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D));
             for (int i = 0; i < 7; i++)
@@ -359,12 +359,31 @@ public class OperationTests : GameTest
                     UnityHost.Set(b, j == 0 ? "bandage_roll" : "bandage_roll" + j, rolls[j]);
                 }
             }
-        });
+        };
+        UnityHost.SceneBuilder = name =>
+        {
+            if (name == "FirstAid")
+            {
+                Layout(firstAid);
+            }
+        };
         Func<int, bool> wrap = r =>
         {
             Move(bandage, 2 * r, 0);
             return r < 7 && rolls[r].GetComponent<Animator>().enabled;
         };
+        SceneLoader.LoadScene("FirstAid");
+        UnityHost.Frame();
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(wrap(i));
+            Move(bandage, -6, 0);
+            UnityHost.Run(1.5f);
+        }
+        SceneLoader.LoadScene(1);
+        UnityHost.Frame();
+        SceneLoader.LoadScene("FirstAid");
+        UnityHost.Frame();
         for (int i = 0; i < 7; i++)
         {
             Assert.True(!wrap(i + 1) && wrap(i) && !wrap(i + 1));
