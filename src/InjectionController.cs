@@ -81,7 +81,11 @@ public class InjectionController : MonoBehaviour {
 	/// </summary>
 	public void OneToZero ()
 	{
-
+		// A drop that was not opaque is gone before the last step, and the suck layer with it.
+		if (GameObject.Find ("drop") == null)
+		{
+			return;
+		}
 		if(GameObject.Find("drop").GetComponent<SpriteRenderer>()!=null)
 		{
 			a = GameObject.Find("drop").GetComponent<SpriteRenderer>().color.a;

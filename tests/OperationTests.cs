@@ -176,25 +176,30 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J17_TubeLayerShowsDropFadesInSixStepsTubeLeavesThenNextTool()
+    public void J17_TubeLayerShowsDropFadesOutInStepsTubeLeavesThenNextTool()
     {
-        GameObject layer = null, tube = null, drop = null, suck = null;
-        Scene(() =>
+        foreach (float alpha in new[] { 1, 0.9f })
         {
-            layer = Hidden("TubeLayer");
-            tube = Make("TubeAnim", Vector3.zero, layer.transform);
-            drop = Make("drop", Vector3.zero, layer.transform, typeof(SpriteRenderer));
-            suck = Make("suckLayer", Vector3.zero, layer.transform, typeof(SpriteRenderer));
-            Add<InjectionController>("Tube", 0, 0, typeof(SpriteRenderer)).injectionLayer = layer;
-        });
-        GameObject.Find("Tube").SendMessage("StartTubeAnimation");
-        Assert.True(Playing(SoundName.tube) && layer.activeSelf);
-        UnityHost.Run(1.8f);
-        Assert.True(tube.transform.position.x > 0 && drop.GetComponent<SpriteRenderer>().color.a > 0);
-        UnityHost.Run(0.18f);
-        Assert.True(drop == null && suck == null && !next.activeSelf);
-        UnityHost.Run(0.18f);
-        Assert.True(next.activeSelf);
+            GameObject layer = null, tube = null, drop = null, suck = null;
+            UnityHost.Reset();
+            Scene(() =>
+            {
+                layer = Hidden("TubeLayer");
+                tube = Make("TubeAnim", Vector3.zero, layer.transform);
+                drop = Make("drop", Vector3.zero, layer.transform, typeof(SpriteRenderer));
+                drop.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha);
+                suck = Make("suckLayer", Vector3.zero, layer.transform, typeof(SpriteRenderer));
+                Add<InjectionController>("Tube", 0, 0, typeof(SpriteRenderer)).injectionLayer = layer;
+            });
+            GameObject.Find("Tube").SendMessage("StartTubeAnimation");
+            Assert.True(Playing(SoundName.tube) && layer.activeSelf);
+            UnityHost.Run(1.8f);
+            Assert.True(tube.transform.position.x > 0 && (drop != null) == (alpha == 1));
+            UnityHost.Run(0.18f);
+            Assert.True(drop == null && suck == null && !next.activeSelf);
+            UnityHost.Run(0.18f);
+            Assert.True(next.activeSelf);
+        }
     }
 
     [Fact]
