@@ -121,12 +121,12 @@ public class GetLink : MonoBehaviour
             if (substring.Contains("</string>"))
             {
                 // A dict's last value shares its piece with the closing tags, so only text before
-                // the first "</" is kept; an empty one is dropped.
+                // the first "</" is kept, empty or not.
                 if (substring.Contains("</dict>"))
                 {
                     int k = substring.IndexOf("</");
                     string val = substring;
-                    if (k > 0)
+                    if (k >= 0)
                     {
                         val = val.Substring(0, k);
                         val = val.Trim();

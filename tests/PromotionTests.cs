@@ -34,6 +34,7 @@ public class PromotionTests : GameTest, System.IDisposable
     public void J9_GetLinkStoresServedSettingsOnlineAndTurnsPromotionsOffOffline()
     {
         server.Settings["SwapBanners"] = "YES";
+        server.Settings["Last"] = "";
         Fetch(server.SettingsUrl);
 
         Assert.Equal("YES", PlayerPrefs.GetString("SwapBanners"));
