@@ -11,10 +11,9 @@ public class Transparency0_1 : MonoBehaviour {
 	private float g;
 	private float b;
 	/// <summary>
-	/// Static, so every instance shares one alpha, and Start or ResetValues in any instance
-	/// overwrites it for all of them.
+	/// Each instance keeps its own alpha, so one sprite's hits do not change another's.
 	/// </summary>
-	static private float a;
+	private float a;
 
      #region Alpha Variables
     public float increaseAlphaBy = 0.2f;
@@ -92,8 +91,7 @@ public class Transparency0_1 : MonoBehaviour {
 	public void OneToZero()
 	{
 		HasBar();
-		// Fading out rereads this renderer's alpha, so the shared field does not drive this
-		// direction.
+		// Fading out rereads this renderer's alpha, so the field does not drive this direction.
 		a = gameObject.GetComponent<SpriteRenderer>().color.a;
 		gameObject.GetComponent<SpriteRenderer>().color = new Color(r, g, b, a - decreaseAlphaBy);
 
@@ -105,7 +103,8 @@ public class Transparency0_1 : MonoBehaviour {
 			Destroy(gameObject);
             if (sendMessageOnCompletion)
             {
-                StartCoroutine(OnCompletion());
+                // Destroying this object stops its own coroutines, so the target runs this one.
+                target.GetComponent<MonoBehaviour>().StartCoroutine(OnCompletion());
             }
 		}
 
@@ -115,12 +114,14 @@ public class Transparency0_1 : MonoBehaviour {
         if(GameObject.Find("Laser_Dust")!=null)
         {
             // Exactly one remaining child ends the group: its sound stops, the next icon activates
-            // and the group object is destroyed.
+            // and the group object is destroyed. It is hidden at once, so no other instance finds it
+            // again before the destroy at the end of the frame.
             if (GameObject.Find("Laser_Dust").transform.childCount == 1)
             {
                 ProjectManager.StopSound(SoundName.laser_attack);
                 ProjectManager.activateNextIcon.Activate();
                 Destroy(GameObject.Find("Laser_Dust"));
+                GameObject.Find("Laser_Dust").SetActive(false);
             }
         }
         if (GameObject.Find("Spray_Dust") != null)
@@ -130,6 +131,7 @@ public class Transparency0_1 : MonoBehaviour {
                 ProjectManager.StopSound(SoundName.spray);
                 ProjectManager.activateNextIcon.Activate();
                 Destroy(GameObject.Find("Spray_Dust"));
+                GameObject.Find("Spray_Dust").SetActive(false);
             }
         }
     }
@@ -170,7 +172,7 @@ public class Transparency0_1 : MonoBehaviour {
 
 	}
     /// <summary>
-    /// Sets the shared alpha back to the starting end for the next run: 0 when fading in, 1 when
+    /// Sets the alpha back to the starting end for the next run: 0 when fading in, 1 when
     /// fading out.
     /// </summary>
     void ResetValues()

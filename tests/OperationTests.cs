@@ -13,7 +13,6 @@ public class OperationTests : GameTest
     {
         BindingFlags statics = BindingFlags.Static | BindingFlags.NonPublic;
         typeof(Bandage_Script_f).GetField("count", statics).SetValue(null, 0f);
-        typeof(Transparency0_1).GetField("a", statics).SetValue(null, 0f);
     }
 
     void Layout(Action more)
@@ -147,20 +146,23 @@ public class OperationTests : GameTest
     public void J16_LaserFadesDustPerHitAndAGroupDownToOneDustStopsSoundShowsNextTool()
     {
         GameObject laser = null;
-        GameObject[] dust = new GameObject[2];
+        GameObject[] dust = new GameObject[3];
         Scene(() =>
         {
             Sprite("LaserAnimation", false);
             laser = Make("Laser", new Vector2(-4, 0), icon.transform, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(ChangeIcon));
             laser.GetComponent<ChangeIcon>().Indicators = new GameObject[0];
             Transform group = Put("Laser_Dust", 0, 0).transform;
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < 3; i++)
             {
-                dust[i] = Make("Dust", new Vector2(0, 3 * i), group, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Transparency0_1));
+                dust[i] = Make("Dust", new Vector2(0, 3 * i), i < 2 ? group : null, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Transparency0_1));
                 Transparency0_1 t = dust[i].GetComponent<Transparency0_1>();
                 t.checkCollision = true;
                 t.checkCollisionWith = "Laser";
                 t.transparencyFrom = Transparency.One;
+                t.sendMessageOnCompletion = i == 0;
+                t.target = indicator.gameObject;
+                t.message = "OnIndicator";
             }
         });
         laser.SendMessage("OnLaserAnimation");
@@ -173,6 +175,9 @@ public class OperationTests : GameTest
             Assert.Equal(hit == 6, next.activeSelf);
         }
         Assert.True(!Playing(SoundName.laser_attack) && GameObject.Find("Laser_Dust") == null && dust[1] == null);
+        Assert.Single(trace, "sound sparkle plays");
+        UnityHost.Run(0.5f);
+        Assert.True(indicator.enabled);
     }
 
     [Fact]
