@@ -24,7 +24,7 @@ public class NeedleController : MonoBehaviour {
 		iTween.MoveTo (ProjectManager.indicator.gameObject, iTween.Hash ("y", .8f,"time", .5f,"loopType",iTween.LoopType.pingPong));
 	}
 	void OnFirstTap(){
-		// Taps after the third do nothing until AutoOffPump swaps the button message, so
+		// Taps after the third do nothing until AutoOffPump starts rewinding the pump, so
 		// pumpSprites and both fat position arrays need at least three entries.
 		if (pumpIndex < 3) {
 			pump.GetComponent<SpriteRenderer> ().sprite = pumpSprites [pumpIndex];
@@ -39,20 +39,20 @@ public class NeedleController : MonoBehaviour {
 			
 	}
 	/// <summary>
-	/// Entered with pumpIndex at 3, so the first range check fails and no sprite changes; the next
-	/// two steps show sprites 1 and 0, leaving pumpIndex at 1.
+	/// Entered with pumpIndex at 3, so the three steps rewind through sprites 2, 1 and 0, leaving
+	/// pumpIndex at 0.
 	/// </summary>
 	IEnumerator AutoOffPump(){
 		yield return new WaitForSeconds (0.5f);
-		if (pumpIndex >= 0 && pumpIndex < 3) {
+		if (pumpIndex > 0 && pumpIndex <= 3) {
 			pump.GetComponent<SpriteRenderer> ().sprite = pumpSprites [--pumpIndex];
 		}
 		yield return new WaitForSeconds (0.2f);
-		if (pumpIndex >= 0 && pumpIndex < 3) {
+		if (pumpIndex > 0 && pumpIndex <= 3) {
 			pump.GetComponent<SpriteRenderer> ().sprite = pumpSprites [--pumpIndex];
 		}
 		yield return new WaitForSeconds (0.2f);
-		if (pumpIndex >= 0 && pumpIndex < 3) {
+		if (pumpIndex > 0 && pumpIndex <= 3) {
 			pump.GetComponent<SpriteRenderer> ().sprite = pumpSprites [--pumpIndex];
 		}
 		yield return new WaitForSeconds (0.2f);

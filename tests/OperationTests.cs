@@ -336,7 +336,9 @@ public class OperationTests : GameTest
             Click(Vector3.zero);
             Assert.Same(pumped[Math.Min(tap, 2)], needle.pump.GetComponent<SpriteRenderer>().sprite);
         }
-        UnityHost.Run(2.2f);
+        UnityHost.Run(0.9f);
+        Assert.Same(pumped[0], needle.pump.GetComponent<SpriteRenderer>().sprite);
+        UnityHost.Run(1.3f);
         Assert.True(indicator.enabled && Shown("MeshSmall"));
         Click(Vector3.zero);
         Assert.True(!needle.GetComponent<tk2dButton>().enabled && Shown("MeshLarge") && Celebrates());
