@@ -9,14 +9,16 @@ public class Cutter_Script_f : MonoBehaviour {
 	public GameObject Cut_Bone;
 	public GameObject Cutter;
 	/// <summary>
-	/// Count is static and shared by all twelve cut segments; each collision with segment "1" to
-	/// "12" adds one.
+	/// Count is static and shared by all twelve cut segments; each segment "1" to "12" adds one on
+	/// its first cut. It is reset when the stage starts.
 	/// </summary>
 	static float count=0;
 	public string msg;
+	bool isCut;
 
 	// Use this for initialization
 	void Start () {
+		count = 0;
     }
 	
 	// Update is called once per frame
@@ -32,6 +34,11 @@ public class Cutter_Script_f : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D col){
 		ProjectManager.PlaySound (SoundName.Cutting_Bone);
+		// A segment counts on its first cut only; the cut_bone step may be touched again.
+		if (isCut) {
+			return;
+		}
+		isCut = msg != "cut_bone";
 		if (msg == "1") {
 			Destroy (GameObject.Find ("DepthMask1"));
 			count++;
@@ -80,8 +87,7 @@ public class Cutter_Script_f : MonoBehaviour {
 			Destroy(GameObject.Find ("DepthMask12"));
 			count++;
 		}
-		// Completion needs exactly 12 increments; a segment hit twice also counts, so the total
-		// may be reached early.
+		// Completion needs all twelve segments cut.
 		if (count == 12) {
 			ProjectManager.StopSound (SoundName.Cutting_Bone);
 			Cutter.SetActive (false);

@@ -128,6 +128,7 @@ public class SurgeryTests : GameTest
                 }
                 At("cut_bone_Icon", -3, 3, true, Drawn, Solid, Body, typeof(Bone_Connection_script_f));
             });
+            Touch("Cutter", "1");
             for (int i = 1; i <= 12; i++)
             {
                 Assert.False(On("Cut_Bone"));
