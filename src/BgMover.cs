@@ -25,8 +25,8 @@ public class BgMover : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every 1.5 s, two clones are made. Only the first is queued, and DelClones removes it 2 s
-	/// later.
+	/// Every 1.5 s, two clones are made and queued. Two DelClones remove the two oldest 2 s after
+	/// the second clone is made.
 	/// </summary>
 	IEnumerator InstantiateBg ()
 	{
@@ -40,7 +40,9 @@ public class BgMover : MonoBehaviour {
 			bg = Instantiate ( BackGround )as  GameObject;
 			bg.transform.position = new Vector2(0f, 11.4f);
 			bg.transform.SetParent (gameObject.transform);
+			queOfClones.Enqueue(bg);
 
+			StartCoroutine(DelClones());
 			StartCoroutine(DelClones());
 		}
 

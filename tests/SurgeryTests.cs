@@ -328,7 +328,9 @@ public class SurgeryTests : GameTest
         Assert.Equal(3, mover.childCount);
         Transform firstClone = mover.GetChild(0);
         UnityHost.Run(2);
-        Assert.True(firstClone == null && mover.childCount == 4);
+        Assert.True(firstClone == null && mover.childCount == 3);
+        UnityHost.Run(6);
+        Assert.Equal(3, mover.childCount);
     }
 
     [Fact]
