@@ -117,8 +117,18 @@ public class MoreGamesBanner : MonoBehaviour {
 			Texture2D texture=new Texture2D (1, 1);
 			WWW www = new WWW(url);
 			yield return www;
+			// A failed download leaves the image that is shown.
+			if(!string.IsNullOrEmpty(www.error)){
+				Destroy(texture);
+				yield break;
+			}
 			www.LoadImageIntoTexture(texture);
 			Sprite image=Sprite.Create(texture,new Rect(0.0f, 0.0f, texture.width, texture.height),new Vector2(0.5f,0.5f));
+			// The image it replaces is destroyed with its texture, so the rotation keeps no old ones.
+			if(img.overrideSprite!=null){
+				Destroy(img.overrideSprite.texture);
+				Destroy(img.overrideSprite);
+			}
 			img.overrideSprite=image;
 		}
 }

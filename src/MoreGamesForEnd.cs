@@ -91,6 +91,11 @@ public class MoreGamesForEnd : MonoBehaviour {
 		WWW www = new WWW(url);
 
 		yield return www;
+		// A failed download leaves the icon as it is.
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			yield break;
+		}
 		www.LoadImageIntoTexture(texture);
 
 

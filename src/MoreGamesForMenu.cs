@@ -71,8 +71,20 @@ public class MoreGamesForMenu : MonoBehaviour
         Texture2D texture = new Texture2D(1, 1);
         WWW www = new WWW(url);
         yield return www;
+        // A failed download leaves the icon that is shown.
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            Destroy(texture);
+            yield break;
+        }
         www.LoadImageIntoTexture(texture);
         Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        // The icon it replaces is destroyed with its texture, so the rotation keeps no old ones.
+        if (render.overrideSprite != null)
+        {
+            Destroy(render.overrideSprite.texture);
+            Destroy(render.overrideSprite);
+        }
         render.overrideSprite = image;
     }
 }

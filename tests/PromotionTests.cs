@@ -128,7 +128,9 @@ public class PromotionTests : GameTest, System.IDisposable
         });
         UnityHost.Run(10.1f);
         rotating.Clicked();
+        Sprite shown = rotating.GetComponent<Image>().overrideSprite;
         UnityHost.Run(30.1f);
+        Assert.True(shown == null && shown.texture == null);
 
         Assert.Equal(server.Settings["Banner2StoreUrl"], UnityHost.OpenedURLs.Single());
         Assert.Equal("NO", PlayerPrefs.GetString("CanShowPromotionBanner"));
