@@ -113,15 +113,15 @@ public class Transparency0_1 : MonoBehaviour {
     {
         if(GameObject.Find("Laser_Dust")!=null)
         {
-            // Exactly one remaining child ends the group: its sound stops, the next icon activates
-            // and the group object is destroyed. It is hidden at once, so no other instance finds it
-            // again before the destroy at the end of the frame.
+            // Exactly one remaining child ends the group: its sound stops, the group object is
+            // destroyed and the next icon activates. The group is hidden first, so no other instance
+            // finds it again before the destroy at the end of the frame, even when Activate hides it.
             if (GameObject.Find("Laser_Dust").transform.childCount == 1)
             {
                 ProjectManager.StopSound(SoundName.laser_attack);
-                ProjectManager.activateNextIcon.Activate();
                 Destroy(GameObject.Find("Laser_Dust"));
                 GameObject.Find("Laser_Dust").SetActive(false);
+                ProjectManager.activateNextIcon.Activate();
             }
         }
         if (GameObject.Find("Spray_Dust") != null)
@@ -129,9 +129,9 @@ public class Transparency0_1 : MonoBehaviour {
             if (GameObject.Find("Spray_Dust").transform.childCount == 1)
             {
                 ProjectManager.StopSound(SoundName.spray);
-                ProjectManager.activateNextIcon.Activate();
                 Destroy(GameObject.Find("Spray_Dust"));
                 GameObject.Find("Spray_Dust").SetActive(false);
+                ProjectManager.activateNextIcon.Activate();
             }
         }
     }

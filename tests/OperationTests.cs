@@ -178,6 +178,31 @@ public class OperationTests : GameTest
         Assert.Single(trace, "sound sparkle plays");
         UnityHost.Run(0.5f);
         Assert.True(indicator.enabled);
+
+        // A Spray_Dust group inside the slot that Activate hides ends the same way.
+        GameObject spray = null;
+        UnityHost.Reset();
+        trace.Clear();
+        Scene(() =>
+        {
+            spray = Make("Spray", new Vector2(-4, 0), icon.transform, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D));
+            Transform group = Make("Spray_Dust", Vector3.zero, icon.transform).transform;
+            for (int i = 0; i < 2; i++)
+            {
+                dust[i] = Make("Dust", new Vector2(0, 3 * i), group, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Transparency0_1));
+                dust[i].GetComponent<Transparency0_1>().checkCollision = true;
+                dust[i].GetComponent<Transparency0_1>().checkCollisionWith = "Spray";
+                dust[i].GetComponent<Transparency0_1>().transparencyFrom = Transparency.One;
+            }
+        });
+        ProjectManager.PlaySound(SoundName.spray, true, 0);
+        for (int hit = 1; hit <= 6; hit++)
+        {
+            Move(spray, 0, 0);
+            Move(spray, -2, 0);
+        }
+        Assert.True(!Playing(SoundName.spray) && next.activeSelf && !icon.activeSelf && dust[1] == null);
+        Assert.Single(trace, "sound sparkle plays");
     }
 
     [Fact]
