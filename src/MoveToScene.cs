@@ -55,20 +55,20 @@ public class MoveToScene : MonoBehaviour {
 	{
 		dialogPreviousLevel.SetActive (true);
 
-		S_H__BackButtons (false);
+		EnableDisableBackButtons (false);
 	}
 
 	void HideDialog ()
 	{
 		dialogPreviousLevel.SetActive (false);
-		S_H__BackButtons (true);
+		EnableDisableBackButtons (true);
 	}
 
 	/// <summary>
 	/// Turns the colliders on Scene_1 to Scene_8 and the home and sound buttons on or off, so
 	/// nothing behind the dialog can be pressed.
 	/// </summary>
-	void S_H__BackButtons (bool value)
+	void EnableDisableBackButtons (bool value)
 	{
 		
 		for(int i=1; i<=8; i++)
