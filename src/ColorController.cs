@@ -2,14 +2,6 @@ using UnityEngine;
 
 public class ColorController : MonoBehaviour {
 
-    /// <summary>
-    /// Empty constructor; Unity creates MonoBehaviours itself.
-    /// </summary>
-    public ColorController()
-    {
-
-    }
-
     public void StartTransparency()
     {
         // Trigger names must match the Animator controller parameters.
