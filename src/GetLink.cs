@@ -67,9 +67,9 @@ public class GetLink : MonoBehaviour
             ratingDictionary = manipulateXMLString(www.text);
             // Every key read here and in Links must exist in the list; a missing one throws and
             // stops the remaining saves.
-            PlayerPrefs.SetString("SwapBanners", ratingDictionary["SwapBanners"].ToString());
-            PlayerPrefs.SetString("CanshowPromotionIcons", ratingDictionary["CanshowPromotionIcons"].ToString());
-            PlayerPrefs.SetString("CanShowPromotionBanner", ratingDictionary["CanShowPromotionBanner"].ToString());
+            PlayerPrefs.SetString("SwapBanners", ratingDictionary["SwapBanners"]);
+            PlayerPrefs.SetString("CanshowPromotionIcons", ratingDictionary["CanshowPromotionIcons"]);
+            PlayerPrefs.SetString("CanShowPromotionBanner", ratingDictionary["CanShowPromotionBanner"]);
             switch (ResolutionTypeName)
             {
                     case ResolutionType.Portrait:
@@ -96,7 +96,7 @@ public class GetLink : MonoBehaviour
     {
         for (int i = 1; i <= count; i++)
         {
-            PlayerPrefs.SetString(before + i + after, ratingDictionary[before + i + after].ToString());
+            PlayerPrefs.SetString(before + i + after, ratingDictionary[before + i + after]);
         }
     }
     private Dictionary<string, string> manipulateXMLString(string xmlFile)
