@@ -30,7 +30,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J11_VungleRewardsOnlyRewardedAdsAndTheAdDialogSlidesWithTheBanner()
+    public void VungleRewardsOnlyRewardedAdsAndTheAdDialogSlidesWithTheBanner()
     {
         GameObject banner = null, dialog = null, play = null;
         UnityHost.Build(() =>
@@ -94,7 +94,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J12_WatchedVideoRestoresTheRoutingOrMakesItDraggableForGood()
+    public void WatchedVideoRestoresTheRoutingOrMakesItDraggableForGood()
     {
         UnityHost.SceneBuilder = name =>
         {
@@ -160,7 +160,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J13_UnpaidPurchaseKeepsAdsAndAPaidOneStripsTheAdObjects()
+    public void UnpaidPurchaseKeepsAdsAndAPaidOneStripsTheAdObjects()
     {
         UnityHost.SceneBuilder = name =>
         {
@@ -198,7 +198,7 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void J14_EscapeShowsRateUsFirstThenExitAndTheButtonsBehindComeBack()
+    public void EscapeShowsRateUsFirstThenExitAndTheButtonsBehindComeBack()
     {
         GameObject kept = null, play = null, sound = null, rate = null, exit = null, back = null, popup = null;
         UnityHost.SceneBuilder = name =>

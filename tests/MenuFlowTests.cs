@@ -7,7 +7,7 @@ using Xunit;
 public class MenuFlowTests : GameTest
 {
     [Fact]
-    public void J2_SoundButtonShowsAndTogglesTheSavedMuteAndRestartsTheSceneMusic()
+    public void SoundButtonShowsAndTogglesTheSavedMuteAndRestartsTheSceneMusic()
     {
         Sprite on = new Sprite(), off = new Sprite();
         UnityHost.SceneBuilder = name =>
@@ -39,7 +39,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J3_SplashAndTimedLoadersLoadTheirSceneAfterTheSetTime()
+    public void SplashAndTimedLoadersLoadTheirSceneAfterTheSetTime()
     {
         UnityHost.SceneBuilder = name =>
         {
@@ -71,7 +71,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J4_MainMenuRepeatsTheVoiceOpensTheLinksAndPlayCelebratesIntoCharacterSelection()
+    public void MainMenuRepeatsTheVoiceOpensTheLinksAndPlayCelebratesIntoCharacterSelection()
     {
         UnityHost.SceneBuilder = name => { Particles(); Make("Buttons", typeof(MainMenuButtons)); };
         UnityHost.Build(() => Sounds());
@@ -93,7 +93,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J5_ChosenCharacterIsStoredCelebratedAndAloneShownInFirstAid()
+    public void ChosenCharacterIsStoredCelebratedAndAloneShownInFirstAid()
     {
         UnityHost.SceneBuilder = name =>
         {
@@ -123,7 +123,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J6_MothersPingPongAlongTheirPathsAfterTwoSecondsAndTheChoiceLoadsLevelThree()
+    public void MothersPingPongAlongTheirPathsAfterTwoSecondsAndTheChoiceLoadsLevelThree()
     {
         string[] mothers = { "1-asian-mom", "2-black-mom", "3-chinese-mom", "4-english-mom" };
         string[] paths = { "SinPathAsian", "SinPathBlack", "SinPathChinese", "SinPathEnglish" };
@@ -153,7 +153,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J7_FinishedSceneIsCountedAndOpensItsButtonWhileTheDialogBlocksTheOthers()
+    public void FinishedSceneIsCountedAndOpensItsButtonWhileTheDialogBlocksTheOthers()
     {
         UnityHost.SceneBuilder = name =>
         {
@@ -191,7 +191,7 @@ public class MenuFlowTests : GameTest
     }
 
     [Fact]
-    public void J8_RouterSendsHeartScenesThroughCMainSceneCelebratesOthersAndGoesHome()
+    public void RouterSendsHeartScenesThroughCMainSceneCelebratesOthersAndGoesHome()
     {
         UnityHost.SceneBuilder = name => { Particles(); Make("Router", typeof(SS)); };
         UnityHost.Build(() => Sounds());

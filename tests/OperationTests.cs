@@ -105,7 +105,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J15_BottleClampsSnapsBackTouchesNoseOnceThenCottonPupilFollows()
+    public void BottleClampsSnapsBackTouchesNoseOnceThenCottonPupilFollows()
     {
         bottleDraging bottle = null;
         EyeMovement pupil = null;
@@ -143,7 +143,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J16_LaserFadesDustPerHitAndAGroupDownToOneDustStopsSoundShowsNextTool()
+    public void LaserFadesDustPerHitAndAGroupDownToOneDustStopsSoundShowsNextTool()
     {
         GameObject laser = null;
         GameObject[] dust = new GameObject[3];
@@ -206,7 +206,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J17_TubeLayerShowsDropFadesOutInStepsTubeLeavesThenNextTool()
+    public void TubeLayerShowsDropFadesOutInStepsTubeLeavesThenNextTool()
     {
         foreach (float alpha in new[] { 1, 0.9f })
         {
@@ -233,7 +233,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J18_ScissorsPlaceCutHeartPlateSlidesAwayEachShowsNextTool()
+    public void ScissorsPlaceCutHeartPlateSlidesAwayEachShowsNextTool()
     {
         GameObject scissors = null, plate = null;
         Scene(() =>
@@ -257,7 +257,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J19_AllWiresCutOpenSecondScreenShockReturnsDetachedWiresSendMeterAway()
+    public void AllWiresCutOpenSecondScreenShockReturnsDetachedWiresSendMeterAway()
     {
         string[] colors = { "Blue", "Orange2" };
         GameObject[] cut = new GameObject[4];
@@ -307,7 +307,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J20_PaddleShockFlashesPatientFirstResetsSecondLoadsSceneSelection()
+    public void PaddleShockFlashesPatientFirstResetsSecondLoadsSceneSelection()
     {
         GameObject characters = null, light = null, body = null;
         Scene(() =>
@@ -340,7 +340,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J21_ThreeTapsPumpThenSecondTapFinishesAndLoadsSceneSelection()
+    public void ThreeTapsPumpThenSecondTapFinishesAndLoadsSceneSelection()
     {
         NeedleController needle = null;
         Sprite[] pumped = { new Sprite(), new Sprite(), new Sprite() };
@@ -372,7 +372,7 @@ public class OperationTests : GameTest
     }
 
     [Fact]
-    public void J22_SevenBandageStepsInOrderOnEachVisitThenCelebrationAndSceneSelection()
+    public void SevenBandageStepsInOrderOnEachVisitThenCelebrationAndSceneSelection()
     {
         GameObject bandage = null;
         GameObject[] rolls = new GameObject[7];

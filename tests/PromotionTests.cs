@@ -31,7 +31,7 @@ public class PromotionTests : GameTest, System.IDisposable
     }
 
     [Fact]
-    public void J9_GetLinkStoresServedSettingsOnlineAndTurnsPromotionsOffOffline()
+    public void GetLinkStoresServedSettingsOnlineAndTurnsPromotionsOffOffline()
     {
         server.Settings["SwapBanners"] = "YES";
         server.Settings["Last"] = "";
@@ -56,7 +56,7 @@ public class PromotionTests : GameTest, System.IDisposable
     }
 
     [Fact]
-    public void J10_EndIconShowsDownloadedImageOpensItsStoreLinkAndCheckLinkShowsTheBanner()
+    public void EndIconShowsDownloadedImageOpensItsStoreLinkAndCheckLinkShowsTheBanner()
     {
         GameObject moreGames = null, banner = null;
         UnityHost.SceneBuilder = name =>

@@ -4,7 +4,7 @@ using Xunit;
 public class SoundTests : GameTest
 {
     [Fact]
-    public void J1_SoundManagerRegistersSurvivesLoadsAndPlaysThroughProjectManager()
+    public void SoundManagerRegistersSurvivesLoadsAndPlaysThroughProjectManager()
     {
         UnityHost.SceneBuilder = name => { if (name == "MainMenu") Make("Player", typeof(SoundPlayer)).GetComponent<SoundPlayer>().soundToPlay = SoundName.mainmenu; };
         UnityHost.Build(() => Sounds());

@@ -66,7 +66,7 @@ public class SurgeryTests : GameTest
     static void Drag(float x, float y, bool held) { UnityHost.Mouse(new Vector2(x, y), held); UnityHost.Frame(); }
 
     [Fact]
-    public void J23_PressOpensCollidersAndCutterMovesOnlyDownToOpenNextPacket()
+    public void PressOpensCollidersAndCutterMovesOnlyDownToOpenNextPacket()
     {
         Scene(() =>
         {
@@ -104,7 +104,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J24_TwelveCutsShowCutBoneEachPassAndJoinMovesPlate()
+    public void TwelveCutsShowCutBoneEachPassAndJoinMovesPlate()
     {
         for (int pass = 0; pass < 2; pass++)
         {
@@ -147,7 +147,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J25_EachWipeFadesTheBloodAndTheFifthOpensNextPacket()
+    public void EachWipeFadesTheBloodAndTheFifthOpensNextPacket()
     {
         Scene(() =>
         {
@@ -165,7 +165,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J26_LeftThenRightLungToolAnimatesThenNextPacket()
+    public void LeftThenRightLungToolAnimatesThenNextPacket()
     {
         Scene(() =>
         {
@@ -197,7 +197,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J27_PlugsCloseFourToOneWithIndicatorsThenSkinLayer()
+    public void PlugsCloseFourToOneWithIndicatorsThenSkinLayer()
     {
         Scene(() =>
         {
@@ -222,7 +222,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J28_PagingChoicesPlaceAndAsfKeyShape()
+    public void PagingChoicesPlaceAndAsfKeyShape()
     {
         Sprite[] sprites = { new Sprite(), new Sprite() };
         PlayerPrefs.SetString("AsfKey", "heart");
@@ -265,7 +265,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J29_SpritesBlinkToggleSortAndTrigger()
+    public void SpritesBlinkToggleSortAndTrigger()
     {
         Sprite first = new Sprite(), second = new Sprite();
         Scene(() =>
@@ -299,7 +299,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J30_ObjectsShakeFollowPathsAndBackgroundClonesComeAndGo()
+    public void ObjectsShakeFollowPathsAndBackgroundClonesComeAndGo()
     {
         Scene(() =>
         {
@@ -334,7 +334,7 @@ public class SurgeryTests : GameTest
     }
 
     [Fact]
-    public void J31_KeptObjectsSurviveLoadsAndThirdKeeperDestroysItself()
+    public void KeptObjectsSurviveLoadsAndThirdKeeperDestroysItself()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
         UnityHost.SceneBuilder = name => Make("Keeper", typeof(DontDestroyOnLoad));
