@@ -190,9 +190,10 @@ public class OperationTests : GameTest
             for (int i = 0; i < 2; i++)
             {
                 dust[i] = Make("Dust", new Vector2(0, 3 * i), group, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Transparency0_1));
-                dust[i].GetComponent<Transparency0_1>().checkCollision = true;
-                dust[i].GetComponent<Transparency0_1>().checkCollisionWith = "Spray";
-                dust[i].GetComponent<Transparency0_1>().transparencyFrom = Transparency.One;
+                Transparency0_1 t = dust[i].GetComponent<Transparency0_1>();
+                t.checkCollision = true;
+                t.checkCollisionWith = "Spray";
+                t.transparencyFrom = Transparency.One;
             }
         });
         ProjectManager.PlaySound(SoundName.spray, true, 0);
